@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayerFSM : BaseFSManager
+{
+	public PlayerFSM()
+	{}
+	
+	/// <summary>
+	/// Sets the manager's pause flag.
+	/// </summary>
+	public void OnPaused()
+	{
+		pause = true;
+	}
+}
