@@ -8,7 +8,7 @@ public class PlayerFSM : BaseFSManager
 	/// <summary>
 	/// Sets the manager's pause flag.
 	/// </summary>
-	public void OnPaused()
+	public void OnPause()
 	{
 		pause = true;
 	}
