@@ -32,10 +32,13 @@ public static class Program
 		HashSet<string> keys = new HashSet<string>();
 		foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
 		{
-			GameMainLogic logic = GameMainLogic.GetLogic();
-			if (word == "restart" && logic.losePanel.activeSelf) logic.gameObject.SendMessage("RestartLevel", SendMessageOptions.RequireReceiver);
+			if (word == "restart")
+			{
+				GameMainLogic logic = GameMainLogic.GetLogic();
+				if (logic.losePanel.activeSelf) logic.gameObject.SendMessage("RestartLevel", SendMessageOptions.RequireReceiver);
+			}
 			else if (float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) seconds = s;
-			else if (word != "restart") keys.Add(word);
+			else keys.Add(word);
 		}
 		Input.held = keys;
 		Input.down = new HashSet<string>(keys);
