@@ -57,7 +57,7 @@ public class Enemy : MonoBehaviour
 		agent.SetDestination(pos);
 	}
 	
-	void OnSelectedDrawGizmos()
+	void OnDrawGizmosSelected()
 	{
 		Gizmos.DrawWireSphere(transform.position, followDistance);
 	}

@@ -9,6 +9,7 @@ public class EnemyCreator : MonoBehaviour
 	public float maxCreateInterval;
 	
 	private float nextCreateInterval;
+	private float playTime;
 	
 	// Use this for initialization
 	void Start () 
@@ -17,12 +18,12 @@ public class EnemyCreator : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Spawn interval follows the curve over real time since startup divided by maxPlayTime, e.g.
-	/// 30 s of 300 s evaluates the curve at 0.1.
+	/// Spawn interval follows the curve over this level's unpaused play time divided by maxPlayTime,
+	/// e.g. 30 s of 300 s evaluates the curve at 0.1.
 	/// </summary>
 	void GetNextInterval()
 	{
-		nextCreateInterval = maxCreateInterval * createEnemyCurve.Evaluate(Time.realtimeSinceStartup/maxPlayTime);
+		nextCreateInterval = maxCreateInterval * createEnemyCurve.Evaluate(playTime/maxPlayTime);
 	}
 	
 	// Update is called once per frame
@@ -32,6 +33,7 @@ public class EnemyCreator : MonoBehaviour
 		{
 			return ;
 		}
+		playTime += Time.deltaTime;
 		// Spawns one enemy whenever the countdown runs out, then starts the next countdown.
 		if (nextCreateInterval <= 0)
 		{

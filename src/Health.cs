@@ -36,8 +36,8 @@ public class Health : MonoBehaviour
 	
 	void DeadTriggerDetect()
 	{
-		// Fires on every set at zero health, not only on the first one.
-		if (_currentHealth <= 0)
+		// Fires on the first set at zero health only.
+		if (_currentHealth <= 0 && !deadTriggered)
 		{
 			if (deadTriggerObject)
 			{

@@ -29,7 +29,7 @@ public class Player_Dead : FSMState
 		"time", dropTime,
 		"oncompletetarget", gameObject,
 		"oncomplete", "OnDropFinish",
-		"easytype", iTween.EaseType.easeOutBounce));
+		"easetype", iTween.EaseType.easeOutBounce));
 		}
 	
 	public void OnDropFinish()

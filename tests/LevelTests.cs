@@ -54,10 +54,13 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void TheCreatorSpawnsAnEnemyWithItsSoundWhenItsIntervalRunsOut()
+	public void TheCreatorSpawnsAnEnemyWithItsSoundWhenItsIntervalRunsOutAtTheOpeningPaceAfterARestart()
 	{
+		Play("20");
+		Shown(logic.OnLose);
+		Play("restart");
 		EnemyCreator creator = Find<EnemyCreator>();
-		float interval = creator.maxCreateInterval * creator.createEnemyCurve.Evaluate(Time.realtimeSinceStartup / creator.maxPlayTime);
+		float interval = creator.maxCreateInterval * creator.createEnemyCurve.Evaluate(0);
 		Play(System.FormattableString.Invariant($"{interval - 0.2f}"));
 		Assert.Empty(Object.FindObjectsOfType(typeof(Enemy)));
 		Assert.Contains("EnemyCreator sound plays", Play("0.4"));

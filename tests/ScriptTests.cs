@@ -17,7 +17,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void HealthClampsScalesAndOffsetsItsBarAndFiresTheDeadTriggerAtZero()
+	public void HealthClampsScalesAndOffsetsItsBarAndFiresTheDeadTriggerOnceAtZero()
 	{
 		GameObject rider = new GameObject("Rider");
 		Health health = rider.AddComponent<Health>();
@@ -36,6 +36,8 @@ public class ScriptTests
 		Game.Shown(() => health.DecreseHealth(40));
 		Assert.Equal(0, health.currentHealth);
 		Assert.Equal(0.5f, health.bar.localPosition.x);
+		Assert.Equal(1, receiver.calls);
+		Game.Shown(() => health.DecreseHealth(10));
 		Assert.Equal(1, receiver.calls);
 	}
 

@@ -30,7 +30,7 @@ public class iTween : MonoBehaviour
 		tween.time = (float)args["time"];
 		tween.completeTarget = args["oncompletetarget"] as GameObject;
 		tween.complete = args["oncomplete"] as string;
-		tween.bounce = args["easytype"] is EaseType.easeOutBounce;
+		tween.bounce = args["easetype"] is EaseType.easeOutBounce;
 	}
 
 	Vector3 Position
