@@ -95,7 +95,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, time;
-		public static float realtimeSinceStartup => time;
 	}
 
 	public enum KeyCode { UpArrow, DownArrow, LeftArrow, RightArrow }
