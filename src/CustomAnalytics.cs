@@ -48,7 +48,7 @@ CustomAnalytics : MonoBehaviour {
     /// Returns a stored random id, creating and saving one on first use so the same id is sent
     /// across sessions.
     /// </summary>
-    public string getCusomterId()
+    public string getCustomerId()
     {
         string id = "userid";
         if (PlayerPrefs.HasKey(id))
@@ -112,7 +112,7 @@ CustomAnalytics : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("v", 1);
         form.AddField("tid", account_id);
-        form.AddField("cid", getCusomterId());
+        form.AddField("cid", getCustomerId());
         form.AddField("t", "pageview");
         form.AddField("dh", domain);
         form.AddField("dp", page);
@@ -139,7 +139,7 @@ CustomAnalytics : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("v", 1);
         form.AddField("tid", account_id);
-        form.AddField("cid", getCusomterId());
+        form.AddField("cid", getCustomerId());
         form.AddField("dh", domain);
         form.AddField("t", "event");
         form.AddField("ec", category);
@@ -191,7 +191,7 @@ CustomAnalytics : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("v", 1);
         form.AddField("tid", account_id);
-        form.AddField("cid", getCusomterId());
+        form.AddField("cid", getCustomerId());
         form.AddField("t", "event");
         form.AddField("ec", category);
         form.AddField("ea", action);
