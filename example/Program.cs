@@ -102,7 +102,7 @@ public static class Program
 		rider.AddComponent<Player_Dead>().dropTime = 1.5f;
 		Actor actor = rider.AddComponent<Actor>();
 		actor.damage = damage;
-		actor.kinefEffect = Child(rider, name + " knife effect", new Vector3(0, 1, 1)).AddComponent<ParticleSystem>();
+		actor.knifeEffect = Child(rider, name + " knife effect", new Vector3(0, 1, 1)).AddComponent<ParticleSystem>();
 		actor.smoke = Child(rider, name + " smoke", Vector3.zero).AddComponent<ParticleSystem>();
 		rider.AddComponent<Fight>();
 		Health life = rider.AddComponent<Health>();

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Actor : MonoBehaviour
 {
 	public int damage;
-	public ParticleSystem kinefEffect;
+	public ParticleSystem knifeEffect;
 	public ParticleSystem smoke;
 	public ParticleSystem blood;
 	
@@ -14,14 +14,14 @@ public class Actor : MonoBehaviour
 		GetComponent<Fight>().Attack(attackNames[Random.Range(0, attackNames.Length)]);
 	}
 	
-	public void StartKinefEffect()
+	public void StartKnifeEffect()
 	{
-		kinefEffect.Play();
+		knifeEffect.Play();
 	}
 	
-	public void StopKinefEffect()
+	public void StopKnifeEffect()
 	{
-		kinefEffect.Stop();
+		knifeEffect.Stop();
 	}
 	
 	public void StartSmoke()

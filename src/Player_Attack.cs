@@ -27,7 +27,7 @@ public class Player_Attack : FSMState
 		useAnimation = true;
 		base.entryState(fsmManager);
 		actor = fsmManager.gameObject.GetComponent<Actor>();
-		actor.StartKinefEffect();
+		actor.StartKnifeEffect();
 		startTime = Time.time;
 	}
 	
@@ -45,7 +45,7 @@ public class Player_Attack : FSMState
 		base.exitState(fsmManager);
 		// Clears the attack name so this zone cannot hit again after the attack.
 		fight.OnAttackFinish();
-		actor.StopKinefEffect();
+		actor.StopKnifeEffect();
 	}
 	
 	public override BaseFSManager.StateMark checkTransitionCondition(BaseFSManager fsmManager)
