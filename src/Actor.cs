@@ -48,7 +48,7 @@ public class Actor : MonoBehaviour
 		BaseFSManager fsm = GetComponent<BaseFSManager>();
 		if (fsm.currentState.GetStateMark() == BaseFSManager.StateMark.Dead) return;
 		Health health = GetComponent<Health>();
-		health.DecreseHealth(attackZone.fight.GetComponent<Actor>().damage);
+		health.DecreaseHealth(attackZone.fight.GetComponent<Actor>().damage);
 		if (health.currentHealth <= 0)
 		{
 			fsm.ChangeToState(BaseFSManager.StateMark.Dead);

@@ -28,7 +28,7 @@ public class Health : MonoBehaviour
 		}
 	}
 	
-	public void DecreseHealth(int i)
+	public void DecreaseHealth(int i)
 	{
 		Debug.Log("Decrease Health:" + i);
 		currentHealth -= i;		

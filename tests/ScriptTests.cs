@@ -33,11 +33,11 @@ public class ScriptTests
 		Assert.Equal(0.25f, health.bar.localScale.x);
 		Assert.Equal(0.375f, health.bar.localPosition.x);
 		Assert.Equal(0, receiver.calls);
-		Game.Shown(() => health.DecreseHealth(40));
+		Game.Shown(() => health.DecreaseHealth(40));
 		Assert.Equal(0, health.currentHealth);
 		Assert.Equal(0.5f, health.bar.localPosition.x);
 		Assert.Equal(1, receiver.calls);
-		Game.Shown(() => health.DecreseHealth(10));
+		Game.Shown(() => health.DecreaseHealth(10));
 		Assert.Equal(1, receiver.calls);
 	}
 
