@@ -148,22 +148,22 @@ public class Player : MonoBehaviour
 	/// <summary>
 	/// Picks the farthest enemy, but returns null when none lies beyond 34 units.
 	/// </summary>
-	Enemy FindFarrestEnemy()
+	Enemy FindFarthestEnemy()
 	{
-		Enemy[] enemys = FindObjectsOfType(typeof(Enemy)) as Enemy[];
+		Enemy[] enemies = FindObjectsOfType(typeof(Enemy)) as Enemy[];
 		Enemy enemy = null;
-		float minDistance = 0; 
-		foreach (Enemy e in enemys)
+		float maxDistance = 0; 
+		foreach (Enemy e in enemies)
 		{
 			float d = Vector3.Distance(transform.position, e.transform.position);
-			if (d >= minDistance)
+			if (d >= maxDistance)
 			{
 				enemy = e;
-				minDistance = d;
+				maxDistance = d;
 			}
 		}
 		
-		if (minDistance <= 34)
+		if (maxDistance <= 34)
 			return null;
 		
 		return enemy;
