@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class
-CustomAnalytics : MonoBehaviour {
+public class CustomAnalytics : MonoBehaviour {
 
     #region Fields
 
